@@ -190,7 +190,6 @@ public class GameManagerL02 : MonoBehaviour
 				platformPool[i].activate(lastPlatformPosition,movingPlatform);
 				lastPlatformPosition+=platformDistance;
 				movingPlatform=!movingPlatform;
-				activateCoin(platformPool[i].transform,platformPool[i].transform.position);
 				if(i>0) {
 					activateCoin(platformPool[i].transform,platformPool[i].transform.position);
 					if(i%4==0) {

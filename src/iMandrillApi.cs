@@ -1,0 +1,7 @@
+/// <summary>
+/// Told by MandrillApi whether the mail went out.
+/// </summary>
+public interface iMandrillApi
+{
+	void finishMail(bool success);
+}
