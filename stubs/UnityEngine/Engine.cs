@@ -33,7 +33,11 @@ namespace UnityEngine
         /// <summary>A fresh start: no objects, no saved prefs, time and input at rest.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             invokes.Clear();
             coroutines.Clear();
