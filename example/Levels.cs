@@ -53,7 +53,7 @@ public partial class Scene
         Box2D(her, 2, 3);
         her.AddComponent<AudioSource>();
         Character1 c = her.AddComponent<Character1>();
-        c.jumpForce = 13;
+        c.jumpForce = 15;
         c.horizontalSpeed = 6;
         c.magicsToWin = 10;
         c.pauseButton = h.pause;
@@ -67,7 +67,16 @@ public partial class Scene
         GameObject foot = Make("Foot", 0, -1.5f, her.transform);
         foot.AddComponent<Foot1>();
         Box2D(foot, 1.5f, 0.3f);
-        describe = () => Show(h, her.transform);
+        describe = () => Show(h, her.transform) + " | platforms" + Places(platforms) + " | magic" + Places(GameObject.Find("Magics"));
+    }
+
+    /// <summary>Where the active children of a parent are.</summary>
+    static string Places(GameObject parent)
+    {
+        string list = "";
+        foreach (Transform t in parent.transform)
+            if (t.gameObject.activeSelf) list += string.Format(CultureInfo.InvariantCulture, " ({0:F1}, {1:F1})", t.position.x, t.position.y);
+        return list == "" ? " none" : list;
     }
 
     void Level2()
