@@ -5,7 +5,8 @@ using Xunit;
 
 public class LevelTests
 {
-    static string Line(string scene, params string[] commands)
+    /// <summary>Loads a scene, runs the commands and gives the last line shown.</summary>
+    internal static string Line(string scene, params string[] commands)
     {
         Scene s = Scene.Load(scene);
         string line = null;

@@ -5,14 +5,6 @@ using Xunit;
 
 public class SceneTests
 {
-    static string Run(string scene, params string[] commands)
-    {
-        Scene s = Scene.Load(scene);
-        string line = null;
-        foreach (string c in commands) line = s.Do(c) ?? line;
-        return line;
-    }
-
     [Fact]
     public void MenuShowsTheUnlockedCharactersPlayingIdleClips()
     {
@@ -27,15 +19,15 @@ public class SceneTests
     [Fact]
     public void MenuUnlocksPastTheIdAndFiveCountsAsSix()
     {
-        Assert.StartsWith("[0.02s] shown: none", Run("menu", "wait 0.02"));
-        Assert.EndsWith("Character3 Anim1 | log: 4; 4; 4; 4; 4; 4", Run("menu", "pref LevelFinished 4", "wait 0.02"));
-        Assert.Contains("Character5 Anim1 |", Run("menu", "pref LevelFinished 5", "wait 0.02"));
+        Assert.StartsWith("[0.02s] shown: none", LevelTests.Line("menu", "wait 0.02"));
+        Assert.EndsWith("Character3 Anim1 | log: 4; 4; 4; 4; 4; 4", LevelTests.Line("menu", "pref LevelFinished 4", "wait 0.02"));
+        Assert.Contains("Character5 Anim1 |", LevelTests.Line("menu", "pref LevelFinished 5", "wait 0.02"));
     }
 
     [Fact]
     public void SelectorShowsTheChosenModelOnly()
     {
-        Assert.Equal("[0.04s] shown: Model4", Run("selector", "wait 0.02", "key Alpha4", "wait 0.02"));
+        Assert.Equal("[0.04s] shown: Model4", LevelTests.Line("selector", "wait 0.02", "key Alpha4", "wait 0.02"));
     }
 
     [Fact]
@@ -56,9 +48,9 @@ public class SceneTests
     [Fact]
     public void HudHidesTheTargetInReplayAndTutorial()
     {
-        Assert.Contains("points 0 at x -8.0 | target shown", Run("level1", "wait 0.02"));
-        Assert.Contains("points 0 at x -7.0 | target hidden", Run("level1", "replay on", "wait 0.02"));
-        Assert.Contains("points 0 at x -11.0 | target hidden", Run("level2", "pref Selection 1", "wait 0.02"));
+        Assert.Contains("points 0 at x -8.0 | target shown", LevelTests.Line("level1", "wait 0.02"));
+        Assert.Contains("points 0 at x -7.0 | target hidden", LevelTests.Line("level1", "replay on", "wait 0.02"));
+        Assert.Contains("points 0 at x -11.0 | target hidden", LevelTests.Line("level2", "pref Selection 1", "wait 0.02"));
     }
 
     static string Date(int days) { return DateTime.Today.AddDays(days).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); }
@@ -67,13 +59,13 @@ public class SceneTests
     public void PushSchedulesTheFirstDateAheadAtNoonWithItsOwnLabel()
     {
         DateTime start = DateTime.Now;
-        Assert.Contains("scheduled: ", Run("push", "launch " + Date(-3) + " " + Date(5) + " " + Date(2), "wait 0.02"));
+        Assert.Contains("scheduled: ", LevelTests.Line("push", "launch " + Date(-3) + " " + Date(5) + " " + Date(2), "wait 0.02"));
         int minutes = (int)DateTime.Today.AddDays(5).AddHours(12).Subtract(start).TotalMinutes;
         string call = AndroidJavaObject.calls[0];
         Assert.Contains("Desbloqueie a sereia Romy, ", call);
         Assert.InRange(int.Parse(call.Substring(call.LastIndexOf(' ') + 1).TrimEnd(')')), minutes - 1, minutes);
         Assert.Equal(1, AndroidJavaObject.calls.Count);
-        Assert.StartsWith("[0.02s] nothing scheduled", Run("push", "wait 0.02"));
+        Assert.StartsWith("[0.02s] nothing scheduled", LevelTests.Line("push", "wait 0.02"));
     }
 
     [Fact]

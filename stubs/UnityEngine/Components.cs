@@ -31,7 +31,6 @@ namespace UnityEngine
     public class Material
     {
         public Vector2 mainTextureOffset;
-        public Color color = Color.white;
     }
 
     public class Sprite : Object { }
@@ -75,7 +74,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip, lastOneShot;
+        public AudioClip lastOneShot;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }

@@ -18,7 +18,6 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Dictionary<KeyCode, int> held = new Dictionary<KeyCode, int>();
-        static bool pointerHeld;
         static int pointerDown, pointerUp;
         static GameObject pressed;
 
@@ -33,21 +32,21 @@ namespace UnityEngine
         public static void Touch(Vector2 screen)
         {
             mousePosition = screen;
-            pointerHeld = true;
             pointerDown = Time.frameCount + 1;
+            pointerUp = int.MaxValue;
         }
 
+        /// <summary>Host: the pointer lifts on the next frame, or after the frame of its press.</summary>
         public static void Lift()
         {
-            if (!pointerHeld) return;
-            pointerHeld = false;
-            pointerUp = Time.frameCount + 1;
+            if (pointerUp == int.MaxValue) pointerUp = System.Math.Max(Time.frameCount + 1, pointerDown + 1);
         }
+
+        static bool pointerHeld { get { return pointerDown <= Time.frameCount && Time.frameCount < pointerUp; } }
 
         internal static void Reset()
         {
             held.Clear();
-            pointerHeld = false;
             pointerDown = pointerUp = 0;
             acceleration = Vector3.zero;
             mousePosition = Vector3.zero;

@@ -22,7 +22,7 @@ namespace UnityEngine
         public byte[] data { get { return Encoding.UTF8.GetBytes(fields.ToString()); } }
     }
 
-    /// <summary>A coroutine that yields it waits, frame by frame, for the answer.</summary>
+    /// <summary>A coroutine that yields it holds the frame until the answer has come.</summary>
     public class WWW
     {
         readonly Task<string> request;
@@ -50,8 +50,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool isDone { get { return request.IsCompleted; } }
-        public string error { get { return request.IsFaulted ? request.Exception.InnerException.Message : null; } }
         public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
     }
 

@@ -26,7 +26,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1, mass = 1;
+        public float angularVelocity, gravityScale = 1;
         public bool isKinematic;
     }
 
@@ -70,7 +70,7 @@ namespace UnityEngine
                 {
                     body2D.velocity += (Vector2)(gravity * body2D.gravityScale * dt);
                     go.transform.position += (Vector3)(body2D.velocity * dt);
-                    go.transform.eulerAngles += new Vector3(0, 0, body2D.angularVelocity * dt);
+                    if (body2D.angularVelocity != 0) go.transform.eulerAngles += new Vector3(0, 0, body2D.angularVelocity * dt);
                 }
             }
             List<Component> colliders = new List<Component>();
