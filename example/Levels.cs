@@ -150,7 +150,7 @@ public partial class Scene
         Box2D(ok, 3, 2);
         ok.AddComponent<SnifferButton>().popUp = tip;
 
-        retry = () => { h.popup.SetActive(false); h.pause.SetActive(true); manager.reset(); };
+        retry = h.Retry(manager.reset);
         describe = () => Show(h, her.transform) + (tip.activeSelf ? " | sniffer tip up" : "");
     }
 
@@ -271,7 +271,7 @@ public partial class Scene
         manager.enemyPrefab = enemy;
         manager.coinPrefab = coin;
 
-        retry = () => { h.popup.SetActive(false); h.pause.SetActive(true); manager.reset(); };
+        retry = h.Retry(manager.reset);
         describe = () => Show(h, her.transform) + " | ahead: " + Ahead(manager, her.transform);
     }
 
@@ -372,17 +372,18 @@ public partial class Scene
         return go;
     }
 
-    /// <summary>Where the objects are on screen, as the touch command takes it (0 to 1).</summary>
     static string Viewport(GameObject[] objects)
     {
         string list = "";
-        Camera cam = Camera.main;
-        foreach (GameObject go in objects)
-        {
-            Vector3 p = go.transform.position - cam.transform.position;
-            list += string.Format(CultureInfo.InvariantCulture, " ({0:F2} {1:F2})",
-                (p.x / (cam.orthographicSize * cam.aspect) + 1) / 2, (p.y / cam.orthographicSize + 1) / 2);
-        }
+        foreach (GameObject go in objects) list += " (" + Viewport(go.transform.position) + ")";
         return list;
+    }
+
+    /// <summary>Where a world point is on screen, as the touch command takes it: "X Y", 0 to 1.</summary>
+    public static string Viewport(Vector3 world)
+    {
+        Camera cam = Camera.main;
+        Vector3 p = world - cam.transform.position;
+        return string.Format(CultureInfo.InvariantCulture, "{0:F2} {1:F2}", (p.x / (cam.orthographicSize * cam.aspect) + 1) / 2, (p.y / cam.orthographicSize + 1) / 2);
     }
 }

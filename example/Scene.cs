@@ -163,6 +163,12 @@ public partial class Scene : IDisposable
     {
         public TextMesh points, popupText;
         public GameObject target, popup, pause, root;
+
+        /// <summary>The popup's retry: hides the popup, shows the pause button, then the manager's reset.</summary>
+        public Action Retry(Action reset)
+        {
+            return () => { popup.SetActive(false); pause.SetActive(true); reset(); };
+        }
     }
 
     static Hud MakeHud(Camera cam, float left, float top)

@@ -164,9 +164,7 @@ public class LevelTests
 
     static void Tap(Scene s, Vector3 world)
     {
-        Camera cam = Camera.main;
-        s.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "touch {0} {1}",
-            (world.x / (cam.orthographicSize * cam.aspect) + 1) / 2, (world.y / cam.orthographicSize + 1) / 2));
+        s.Do("touch " + Scene.Viewport(world));
         s.Do("wait 0.02");
         s.Do("lift");
     }

@@ -120,7 +120,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a method of any visibility by name, with the argument where it takes one.</summary>
-        public static void Call(MonoBehaviour target, string method, object arg = null)
+        internal static void Call(MonoBehaviour target, string method, object arg = null)
         {
             string key = target.GetType().FullName + "." + method;
             MethodInfo m;

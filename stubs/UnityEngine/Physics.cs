@@ -77,7 +77,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is Collider2D c2 && c2.enabled || c is Collider c3 && c3.enabled) colliders.Add(c);
+                        if (Enabled(c)) colliders.Add(c);
             HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -111,6 +111,8 @@ namespace UnityEngine
                 b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = (Collider)a });
             }
         }
+
+        static bool Enabled(Component c) { return c is Collider2D c2 && c2.enabled || c is Collider c3 && c3.enabled; }
 
         /// <summary>The body a collider moves with: on its object or the nearest parent.</summary>
         static Component Body(Component c)
@@ -158,7 +160,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy || best != null && go.transform.position.z >= best.transform.position.z) continue;
                 foreach (Component c in go.components)
                 {
-                    if (!(c is Collider2D c2 && c2.enabled || c is Collider c3 && c3.enabled)) continue;
+                    if (!Enabled(c)) continue;
                     Vector3 center, size;
                     Box(c, out center, out size);
                     if (Mathf.Abs(point.x - center.x) * 2 <= size.x && Mathf.Abs(point.y - center.y) * 2 <= size.y) best = go;
