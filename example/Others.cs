@@ -50,10 +50,11 @@ public partial class Scene
         new GameObject("UserDefinedTargetBuilder").AddComponent<UserDefinedTargetBuildingBehaviour>();
         new GameObject("Word").AddComponent<WordBehaviour>();
 
+        // The handler comes first, so it registers in Start before the tracker's first frame.
         GameObject card = new GameObject("Card");
+        card.AddComponent<WireframeTrackableEventHandler>();
         trackable = card.AddComponent<TrackableBehaviour>();
         trackable.TrackableName = "Card";
-        card.AddComponent<WireframeTrackableEventHandler>();
         Make("VirtualButton", 2, 0, card.transform).AddComponent<VirtualButtonBehaviour>();
         GameObject model = Make("Model", 0, 0, card.transform);
         model.AddComponent<MeshRenderer>();

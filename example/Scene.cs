@@ -56,32 +56,55 @@ public partial class Scene : IDisposable
 
     public static T Get<T>() where T : Component { return (T)Object.FindObjectOfType(typeof(T)); }
 
-    /// <summary>Runs one command; a wait returns the line of what the scene shows.</summary>
+    /// <summary>Runs one command; a wait returns the line of what the scene shows, a bad argument one line that says so.</summary>
     public string Do(string command)
     {
         string[] w = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return null;
-        string arg = w.Length > 1 ? w[1] : "";
+        try
+        {
+            return Command(w, command);
+        }
+        catch (BadArgument)
+        {
+            return "bad argument: " + command;
+        }
+    }
+
+    string Command(string[] w, string command)
+    {
+        string arg = w.Length > 1 ? w[1] : "", arg2 = w.Length > 2 ? w[2] : "";
         switch (w[0])
         {
             case "wait": Engine.Run(Number(arg)); return Line();
-            case "key": Input.Press(Key(arg)); return null;
-            case "release": Input.Release(Key(arg)); return null;
-            case "touch": Input.Touch(new Vector2(Number(arg) * Screen.width, Number(w[2]) * Screen.height)); return null;
+            case "key": Input.Press(Named<KeyCode>(arg)); return null;
+            case "release": Input.Release(Named<KeyCode>(arg)); return null;
+            case "touch": Input.Touch(new Vector2(Number(arg) * Screen.width, Number(arg2) * Screen.height)); return null;
             case "lift": Input.Lift(); return null;
             case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); return null;
-            case "phone": Application.platform = arg == "on" ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer; return null;
-            case "pref": Prefs.Set((Prefs.Type)Enum.Parse(typeof(Prefs.Type), arg), int.Parse(w[2])); return null;
-            case "replay": Prefs.IsReplay = arg == "on"; return null;
-            case "demo": Prefs.isDemo = arg == "on"; return null;
+            case "phone": Application.platform = Switch(arg, "on", "off") ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer; return null;
+            case "pref":
+                int n;
+                Prefs.Type type = Named<Prefs.Type>(arg);
+                if (!int.TryParse(arg2, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) throw new BadArgument();
+                Prefs.Set(type, n);
+                return null;
+            case "replay": Prefs.IsReplay = Switch(arg, "on", "off"); return null;
+            case "demo": Prefs.isDemo = Switch(arg, "on", "off"); return null;
             case "retry": if (retry == null) return "retry: not in this scene"; retry(); return null;
             case "track":
                 if (trackable == null) return "track: not in this scene";
-                trackable.OnTrackerUpdate(arg == "found" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
+                trackable.OnTrackerUpdate(Switch(arg, "found", "lost") ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
                 return null;
             case "launch":
-                Prefs.launchDate = new List<DateTime>();
-                for (int i = 1; i < w.Length; i++) Prefs.launchDate.Add(DateTime.ParseExact(w[i], "yyyy-MM-dd", CultureInfo.InvariantCulture));
+                List<DateTime> dates = new List<DateTime>();
+                for (int i = 1; i < w.Length; i++)
+                {
+                    DateTime date;
+                    if (!DateTime.TryParseExact(w[i], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)) throw new BadArgument();
+                    dates.Add(date);
+                }
+                Prefs.launchDate = dates;
                 return null;
             case "send":
                 if (mail == null) return "send: not in this scene";
@@ -91,8 +114,28 @@ public partial class Scene : IDisposable
         }
     }
 
-    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
-    static KeyCode Key(string s) { return (KeyCode)Enum.Parse(typeof(KeyCode), s); }
+    /// <summary>An argument that does not parse; the command answers one line and does nothing.</summary>
+    sealed class BadArgument : Exception { }
+
+    static float Number(string s)
+    {
+        float f;
+        if (!float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) throw new BadArgument();
+        return f;
+    }
+
+    static T Named<T>(string s) where T : struct
+    {
+        T value;
+        if (!Enum.TryParse(s, out value) || !Enum.IsDefined(typeof(T), value)) throw new BadArgument();
+        return value;
+    }
+
+    static bool Switch(string s, string on, string off)
+    {
+        if (s != on && s != off) throw new BadArgument();
+        return s == on;
+    }
 
     string Line()
     {

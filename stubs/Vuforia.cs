@@ -1,6 +1,6 @@
-// Stand-in for the Vuforia (QCAR) AR runtime: it is running, it tells registered handlers of a
-// trackable's new status when the host reports one, and it holds the abstract behaviours that the
-// game's scripts subclass.
+// Stand-in for the Vuforia (QCAR) AR runtime: it is running, on its first frame it reports each
+// trackable NOT_FOUND to the handlers registered by then, it tells them of a trackable's new status
+// when the host reports one, and it holds the abstract behaviours that the game's scripts subclass.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,6 +24,12 @@ public class TrackableBehaviour : MonoBehaviour
     public Status CurrentStatus { get; private set; }
 
     public void RegisterTrackableEventHandler(ITrackableEventHandler handler) { handlers.Add(handler); }
+
+    /// <summary>The tracker starts tracking: a trackable it has not found is NOT_FOUND.</summary>
+    void Update()
+    {
+        if (CurrentStatus == Status.UNKNOWN) OnTrackerUpdate(Status.NOT_FOUND);
+    }
 
     /// <summary>Host: the tracker saw the target in this state.</summary>
     public void OnTrackerUpdate(Status newStatus)

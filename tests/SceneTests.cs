@@ -31,10 +31,18 @@ public class SceneTests
     }
 
     [Fact]
+    public void ABadArgumentAnswersALineAndTheSceneRunsOn()
+    {
+        Scene s = Scene.Load("level1");
+        Assert.Equal("bad argument: touch 0.5", s.Do("touch 0.5"));
+        Assert.StartsWith("[0.02s] points 0 ", s.Do("wait 0.02"));
+    }
+
+    [Fact]
     public void CardShowsTheModelWhileFoundAndThePreviewsLoseTheirMeshes()
     {
         Scene s = Scene.Load("card");
-        Assert.EndsWith("preview mesh gone | word preview gone", s.Do("wait 0.02"));
+        Assert.Contains("renderers off, colliders off, wireframes off | preview mesh gone | word preview gone", s.Do("wait 0.02"));
         s.Do("track found");
         Assert.Contains("renderers on, colliders on, wireframes on |", s.Do("wait 0.02"));
         s.Do("track lost");
