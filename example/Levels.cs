@@ -294,7 +294,7 @@ public partial class Scene
 
         GameManager5 manager = new GameObject("GameManager").AddComponent<GameManager5>();
         manager.gameObject.AddComponent<AudioSource>();
-        manager.posByBase = new[] { new Vector2(-6, 1), new Vector2(-5.5f, -1.5f), new Vector2(-6, -4) };
+        manager.posByBase = new[] { new Vector2(-6, 1), new Vector2(-5.5f, -1.5f), new Vector2(-5, -4) };
         manager.scaleByBase = new[] { new Vector2(0.8f, 0.8f), new Vector2(1, 1), new Vector2(1.2f, 1.2f) };
         manager.drawOrderByBase = new[] { -1, 0, 1 };
         manager.AllURBasesAreBelongToUS = new GameObject[3];
@@ -315,7 +315,7 @@ public partial class Scene
         c.pauseButton = h.pause;
         c.displayFlash = flash;
         c.pointsDisplay = h.points;
-        c.projectile = Projectile("CharacterProjectile", 8);
+        c.projectile = Projectile("CharacterProjectile", 8, 10, 12);
         c.magicCost = 3;
         c.magicSFX = Sfx("magic");
         c.attackSFX = Sfx("attack");
@@ -330,7 +330,7 @@ public partial class Scene
         Body2D(boss, 0, true);
         Box2D(boss, 3, 4);
         Enemy5 e = boss.AddComponent<Enemy5>();
-        e.projectile = Projectile("EnemyProjectile", 4);
+        e.projectile = Projectile("EnemyProjectile", 6, 5, 4);
         e.redGlobe = Make("RedGlobe", 0, 0, boss.transform);
         e.shield = Make("Shield", 0, 0, boss.transform);
         e.redGlobe.SetActive(false);
@@ -360,14 +360,15 @@ public partial class Scene
 
     enum BossState { Idle, Charging, Firing, Exhausted, Hurt }
 
-    static GameObject Projectile(string tag, float slowest)
+    /// <summary>A projectile with its speed entries: Reset picks entry 0, 1 or 2.</summary>
+    static GameObject Projectile(string tag, params float[] speed)
     {
         GameObject go = new GameObject(tag);
         go.tag = tag;
         Art(go, 0.8f, 0.8f);
         Body2D(go, 0, false);
         Box2D(go, 0.8f, 0.8f);
-        go.AddComponent<Projectile5>().speed = new[] { slowest, slowest * 1.25f, slowest * 1.5f };
+        go.AddComponent<Projectile5>().speed = speed;
         go.SetActive(false);
         return go;
     }

@@ -109,8 +109,7 @@ public class Character5 : MonoBehaviour
 
     public void Die()
     {
-        // Level 5 points are stored under the Level3Points key.
-        Prefs.Set(Prefs.Type.Level3Points, magicPoints);
+        Prefs.Set(Prefs.Type.Level5Points, magicPoints);
 
         Analytics.gua.addItemName("Died in: " + Time.timeSinceLevelLoad + " at level 5");
 
@@ -123,7 +122,7 @@ public class Character5 : MonoBehaviour
 
         Analytics.gua.addItemName("Victory in: " + Time.timeSinceLevelLoad + " at level 5");
 
-        Prefs.Set(Prefs.Type.Level3Points, magicPoints);
+        Prefs.Set(Prefs.Type.Level5Points, magicPoints);
         Application.LoadLevel("LevelComplete");
         
     }

@@ -46,9 +46,9 @@ public class PlayerL02 : MonoBehaviour
 			Vector3 touch=Vector3.zero;
 			if(Input.GetMouseButtonDown(0)) {
 				touch=Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				// Only taps in the left or lower part of the world count as jumps, so taps on
-				// other on-screen controls in the remaining corner do not jump.
-				if(touch.x < 8 || touch.y < 4) {
+				// Only taps in the left or lower part of the screen count as jumps, so taps on
+				// other on-screen controls in the top right corner do not jump.
+				if(touch.x - Camera.main.transform.position.x < 8 || touch.y < 4) {
 					jump=true;
 				}
 			}

@@ -14,6 +14,7 @@ public static class Prefs
 		Level2Points,
 		Level3Points,
 		Level4Points,
+		Level5Points,
 		Selection
 	}
 

@@ -67,6 +67,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void Level2UpperLeftTapJumpsFromTheThirdPlatformToo()
+    {
+        Scene s = Scene.Load("level2");
+        s.Do("wait 0.5");
+        Transform her = Scene.Get<PlayerL02>().transform;
+        for (int i = 0; i < 3; i++)
+        {
+            float x = her.position.x;
+            s.Do("touch 0.1 0.9");
+            s.Do("wait 0.1");
+            Assert.True(her.position.x > x);
+            s.Do("lift");
+            s.Do("wait 1.4");
+        }
+    }
+
+    [Fact]
     public void Level2SnifferAttackNeverTakesTheScoreBelowZero()
     {
         Scene s = Scene.Load("level2");
@@ -204,14 +221,16 @@ public class LevelTests
     }
 
     [Fact]
-    public void Level5BossShotThatReachesHerShowsThePopup()
+    public void Level5BossShotThatReachesHerShowsThePopupAndLeavesLevel3sPoints()
     {
         Scene s = Scene.Load("level5");
+        s.Do("pref Level3Points 4");
         s.Do("wait 3.1");
         float[] zones = { 0.6f, 0.35f, 0.1f };
         s.Do("touch 0.2 " + zones[GameManager5.instance.baseSelected]);
         s.Do("wait 0.1");
         s.Do("lift");
-        Assert.Contains("popup up", s.Do("wait 2.5"));
+        Assert.Contains("popup up", s.Do("wait 3"));
+        Assert.Equal(4, Prefs.Get(Prefs.Type.Level3Points));
     }
 }
