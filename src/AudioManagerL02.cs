@@ -30,10 +30,10 @@ public class AudioManagerL02 : MonoBehaviour {
         if (sources.Length > 0)
         {
             // With 4 sources, chance is 25 and times is 4, so a pick of 0..99 selects source pick
-            // / 25.
+            // / 25; the pick stays below sources.Length * chance, so every pick has a source.
             int chance = 100 / sources.Length;
             int times = 100 / chance;
-            int pick = Random.Range(0, 100);
+            int pick = Random.Range(0, sources.Length * chance);
             for (int i = 0; i < times; i++)
             {
                 if (pick < chance + i * chance)

@@ -27,6 +27,11 @@ public class ManagerLocalPush : MonoBehaviour {
 												   "Compre a boneca na loja mais próxima"};
 	
 	void Awake() {
+		// A copy from a later load of the scene leaves the kept one to its notification.
+		if (Instance != null) {
+			Destroy(this);
+			return;
+		}
 		Instance = this;
 		// Kept across scenes so Instance stays valid.
 		DontDestroyOnLoad(this);

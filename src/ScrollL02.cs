@@ -59,14 +59,13 @@ public class ScrollL02 : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		// The offset is added once per tile, so it scrolls water.Length times faster and all tiles
-		// share the same value.
+		// The offset is added once per step, and all tiles share the same value.
+		waterOffset+=0.01f*Time.deltaTime;
+		// Kept in 0 to 1; the texture repeats, so wrapping is not visible.
+		if(waterOffset > 1.0f) {
+			waterOffset--;
+		}
 		for(int i=0; i<water.Length; i++) {
-			waterOffset+=0.01f*Time.deltaTime;
-			// Kept in 0 to 1; the texture repeats, so wrapping is not visible.
-			if(waterOffset > 1.0f) {
-				waterOffset--;
-			}
 			water[i].renderer.material.mainTextureOffset=new Vector2(waterOffset,0.0f);
 		}
 	}
