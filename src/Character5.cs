@@ -59,8 +59,8 @@ public class Character5 : MonoBehaviour
 
         GameManager5.instance.audio.PlayOneShot(jumpSFX);
 
-        iTween.MoveTo(gameObject, (Vector3) GameManager5.instance.posByBase[newBase], 0.3f);
-        iTween.ScaleTo(gameObject, (Vector3) GameManager5.instance.scaleByBase[newBase], 0.3f);
+        iTween.MoveTo(gameObject, GameManager5.instance.posByBase[newBase], 0.3f);
+        iTween.ScaleTo(gameObject, GameManager5.instance.scaleByBase[newBase], 0.3f);
         currentBase = newBase;
         // Sorting order -1, 0 or 1 keeps lower bases drawn in front.
         GetComponent<SpriteRenderer>().sortingOrder = newBase-1;

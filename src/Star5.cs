@@ -25,7 +25,7 @@ public class Star5 : MonoBehaviour
 
 		// The star respawns after its fall even if never tapped.
 		Invoke("Reset", 7f);
-		iTween.MoveBy(gameObject, (Vector2) new Vector2(0, -7f), 7f);
+		iTween.MoveBy(gameObject, new Vector2(0, -7f), 7f);
 	}
 
 	void Reset()
